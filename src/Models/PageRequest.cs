@@ -38,6 +38,7 @@ namespace RequestMonitorGadget.Models
             Ip = ip;
             Requesttime = requesttime;
             Username = username;
+            this.date = date;
         }
 
         public void Save()
