@@ -80,7 +80,6 @@ namespace RequestMonitorGadget.Models
             Dictionary<int, long> Ms = new Dictionary<int, long>();
             Dictionary<int, int> Reqs = new Dictionary<int, int>();
             List<PageRequest> avg = new List<PageRequest>();
-            List<PageRequest> srt = new List<PageRequest>();
 
             foreach (var r in requests)
             {
@@ -108,8 +107,7 @@ namespace RequestMonitorGadget.Models
                 avg.Add(new PageRequest(t.Key, String.Empty, String.Empty, (t.Value / Reqs[t.Key]), DateTime.Now));
             }
 
-            srt = avg.OrderByDescending(p => p.Requesttime).Take(50).ToList();
-            return srt;
+            return avg.OrderByDescending(p => p.Requesttime).Take(50).ToList();
         }
 
         public static Dictionary<int, long> GetActivity()
